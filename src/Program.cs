@@ -23,7 +23,7 @@ namespace ConsoleApplication4
 					byte[] sendbytes = Encoding.UTF8.GetBytes(cmd);
 					client.Send(sendbytes, sendbytes.Length, endPoint);
 
-					string msg;
+					string msg = null;
 					do
 					{
 						try
@@ -48,9 +48,8 @@ namespace ConsoleApplication4
 						}
 					} while (msg[0] != '#' && msg != "Not Ready");
 
-					// Also reached after a receive error breaks the loop, so only exceptions
-					// outside the inner catch cause a retry.
-					QuoteReady = true;
+					// Only the end mark stops the retries; "Not Ready" and receive errors ask again.
+					QuoteReady = msg != null && msg[0] == '#';
 				}
 				catch (Exception)
 				{
