@@ -38,9 +38,9 @@ namespace ConsoleApplication4
 						}
 						catch (SocketException e)
 						{
-							// 10060 is the Winsock timeout code, raised after the 5000 ms
+							// TimedOut is raised after the 5000 ms
 							// ReceiveTimeout.
-							if (e.ErrorCode == 10060)
+							if (e.SocketErrorCode == SocketError.TimedOut)
 								Console.WriteLine("Timeout");
 							else
 								Console.WriteLine("請開啟Smart API");
